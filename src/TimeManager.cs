@@ -43,8 +43,7 @@ public class TimeManager : MonoBehaviour
     }
     public void setPlayerCash()
     {
-      
-
+        PlayerPrefs.SetInt("PLAYER_CASH", Dorrotor.PLAYER_CASH);
     }
     // Update is called once per frame
     void Update()
