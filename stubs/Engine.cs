@@ -305,7 +305,7 @@ namespace UnityEngine {
 		static AsyncOperation loading;
 
 		public static void LoadLevel (string name) {
-			LoadLevel (Array.FindIndex (buildList, s => s.name == name));
+			LoadLevel (buildIndex (name));
 		}
 
 		public static void LoadLevel (int index) {
@@ -313,7 +313,11 @@ namespace UnityEngine {
 		}
 
 		public static AsyncOperation LoadLevelAsync (string name) {
-			return loading = new AsyncOperation { level = Array.FindIndex (buildList, s => s.name == name) };
+			return loading = new AsyncOperation { level = buildIndex (name) };
+		}
+
+		static int buildIndex (string name) {
+			return Array.FindIndex (buildList, s => s.name == name);
 		}
 
 		public static void OpenURL (string url) {
