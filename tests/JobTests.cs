@@ -34,10 +34,10 @@ public class JobTests {
 		run ("wait 0.02");
 	}
 
-	// From the level select, through the loading screen, to the level with its objective typed out.
-	static GameManager playLevel (int level) {
+	// From the level select, through the loading screen, to the level; by default its objective is typed out.
+	static GameManager playLevel (int level, string seconds = "3") {
 		open ("levelSelection");
-		run ("click LevelLockManager.startLevel " + level, "wait 3");
+		run ("click LevelLockManager.startLevel " + level, "wait " + seconds);
 		return find<GameManager> ();
 	}
 
@@ -145,9 +145,7 @@ public class JobTests {
 	public void levelStartsWithObjectiveItemsAndChosenTruck () {
 		foreach (var (level, truck) in new[] { (0, 0), (3, 4) }) {
 			TruckSwitchManager.SELECTED_TRUCK = truck;
-			open ("levelSelection");
-			run ("click LevelLockManager.startLevel " + level, "wait 0.5");
-			var game = find<GameManager> ();
+			var game = playLevel (level, "0.5");
 			var objective = game.mGameSim.levelObjectives [level];
 			Assert.StartsWith (game.objText.text, objective);
 			Assert.NotEqual (objective, game.objText.text);
