@@ -252,6 +252,7 @@ public class GameManager : MonoBehaviour
 
 	public void resumeGame(){
 		pauseMenu.SetActive (false);
+		audioSource.enabled = true;
 		mTruckSwitchManager.selected_car.GetComponent<Rigidbody> ().isKinematic = false;
 		Time.timeScale = 1f;
 		TimeManager.isTimerPaused = false;

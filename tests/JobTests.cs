@@ -202,6 +202,7 @@ public class JobTests {
 		Assert.Equal (left, TimeManager.maxTime);
 		run ("click GameManager.resumeGame", "wait 1");
 		Assert.False (truck.isKinematic);
+		Assert.True (game.audioSource.enabled);
 		Assert.True (TimeManager.maxTime < left);
 		run ("click GameManager.restartGame", "wait 0.2");
 		Assert.NotSame (game, find<GameManager> ());
