@@ -10,7 +10,6 @@ public class LoadingManager : MonoBehaviour {
 
 	public Slider loadingSlider;
 	private AsyncOperation asyncOper;
-	float num=0;
 	// Use this for initialization
 	void Start () {
 		startLoading ();
