@@ -4,13 +4,10 @@ public class GameSimeSuspension : MonoBehaviour {
 
     public GameObject wheel;
 
-    float number;
-
     // Update is called once per frame
     void Update()
     {
         // Follows the wheel's local height with a fixed 0.32 offset; x and z stay as set.
-        number = wheel.transform.localPosition.y + 0.32f;
-        transform.localPosition = new Vector3(transform.localPosition.x, number, transform.localPosition.z);
+        transform.localPosition = new Vector3(transform.localPosition.x, wheel.transform.localPosition.y + 0.32f, transform.localPosition.z);
     }
 }

@@ -62,10 +62,8 @@ public class LevelLockManager : MonoBehaviour {
 	/// </summary>
 	void lockUnlock(){
 		for (int i = 0; i < levelLocks.Length; i++) {
-			int nn = levelLocks [i];
-
-			if (nn == 0) {
-				Debug.Log ("value of num is now  " + nn);
+			if (levelLocks [i] == 0) {
+				Debug.Log ("value of num is now  " + levelLocks [i]);
 				buttons [i].transform.GetComponent<Button> ().interactable = false;
 			} else {
                 Destroy(buttons [i].transform.GetChild (1).gameObject);

@@ -7,10 +7,9 @@ public class SocailManager : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        // FindObjectOfType returns null when no MusicManager is in the scene, and the next line
-        // then throws.
-        MusicManager mus =  FindObjectOfType<MusicManager>();
-        mus.gameObject.GetComponent<AudioSource>().enabled = true;
+        // FindObjectOfType returns null when no MusicManager is in the scene, and this line then
+        // throws.
+        FindObjectOfType<MusicManager>().gameObject.GetComponent<AudioSource>().enabled = true;
         // Time.timeScale persists across scene loads, so this puts the game back to normal speed.
         Time.timeScale = 1;
     }
@@ -34,9 +33,7 @@ public class SocailManager : MonoBehaviour {
     public void getUserName()
     {
         // Overwrites any stored player name with an empty string.
-        string name1 = string.Empty;
-
-        PlayerPrefs.SetString("playerName", name1);
+        PlayerPrefs.SetString("playerName", string.Empty);
     }
 
     public void quitGame()

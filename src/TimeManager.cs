@@ -17,7 +17,6 @@ public class TimeManager : MonoBehaviour
     public GameManager mGameManager;
     public Text timeText;
 
-    private string str;
     private float levelTime = 120;
 
 
@@ -94,8 +93,7 @@ public class TimeManager : MonoBehaviour
     {
         TimeSpan timeSpan = TimeSpan.FromSeconds(time);     // this will allow us to format it in the way that we want
         // For example, 125 s gives "00:02:05".
-        str = string.Format("{0:D2}:{1:D2}:{2:D2}", timeSpan.Hours, timeSpan.Minutes, timeSpan.Seconds);
-        return str;
+        return string.Format("{0:D2}:{1:D2}:{2:D2}", timeSpan.Hours, timeSpan.Minutes, timeSpan.Seconds);
     }
 
     
