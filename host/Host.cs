@@ -146,7 +146,7 @@ public static class Host {
 		var manager = make ("LevelLockManager").AddComponent<LevelLockManager> ();
 		manager.moveSlider = make ("Scrollbar", manager.gameObject).AddComponent<Scrollbar> ();
 		manager.buttons = new GameObject [9];
-		for (int i = 0; i < 9; i++) {
+		for (int i = 0; i < manager.buttons.Length; i++) {
 			var button = manager.buttons [i] = make ("Level " + (i + 2), manager.gameObject);
 			button.AddComponent<Button> ();
 			text ("Label", button, "Level " + (i + 2));
@@ -207,7 +207,7 @@ public static class Host {
 		game.camera = new GameObject [31];
 		positions.playerPositions = new GameObject [31];
 		positions.levelItems = new GameObject [31];
-		for (int i = 0; i < 31; i++) {
+		for (int i = 0; i < game.camera.Length; i++) {
 			game.camera [i] = make ("Intro camera " + i, null, false);
 			positions.playerPositions [i] = make ("Spawn " + i);
 			positions.playerPositions [i].transform.position = new Vector3 (10 * i + 10, 0, 20);
@@ -216,7 +216,7 @@ public static class Host {
 		game.cam1 = game.camera [0].transform;
 		positions.blockOut = make ("blockOut", null, false);
 		positions.playerHolder = make ("Trucks");
-		for (int i = 0; i < 5; i++) {
+		for (int i = 0; i < trucks.getCar.Length; i++) {
 			var truck = trucks.getCar [i] = make ("Truck " + i, positions.playerHolder, false);
 			truck.AddComponent<Rigidbody> ();
 			var wheel = make ("Wheel", truck);
